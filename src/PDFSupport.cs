@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 
 using PdfSharpCore.Pdf;
 using PdfSharpCore.Pdf.IO;
@@ -157,10 +158,28 @@ namespace PDFProtector
             return pSecurity;
         }
 
+        /// <summary>
+        /// PdfSharpCore writes the byte order mark of an encrypted Unicode string unencrypted,
+        /// which garbles it for every other reader. So the document information's Unicode strings
+        /// are stored as raw bytes, mark included, and a missing Creator, which PdfSharpCore would
+        /// add in Unicode, is added as a plain string.
+        /// </summary>
         private static int Save(PdfDocument pDoc, string szFile, string szOutFolder)
         {
             try
             {
+                foreach (string szKey in new List<string>(pDoc.Info.Elements.Keys))
+                {
+                    PdfString pString = pDoc.Info.Elements[szKey] as PdfString;
+                    if (pString != null && pString.Encoding == PdfStringEncoding.Unicode)
+                    {
+                        byte[] rgBytes = Encoding.BigEndianUnicode.GetBytes("\uFEFF" + pString.Value);
+                        pDoc.Info.Elements[szKey] = new PdfString(Encoding.GetEncoding(28591).GetString(rgBytes), PdfStringEncoding.RawEncoding);
+                    }
+                }
+                if (pDoc.Info.Elements["/Creator"] == null)
+                    pDoc.Info.Elements.SetString("/Creator", "PDFProtector");
+
                 pDoc.Save(Path.Combine(szOutFolder, Path.GetFileName(szFile)));
                 return 0;
             }
