@@ -27,7 +27,9 @@ namespace PDFProtector
             WizardForm pWizard = new WizardForm();
             pWizard.WizardData["PDFLibrary"] = new PDFSupport();
             pWizard.AddPage(new PageFile());
+            pWizard.AddPage(new PageProtection());
             pWizard.AddPage(new PageProcess());
+            pWizard.AddPage(new PageReport());
             return pWizard;
         }
     }
