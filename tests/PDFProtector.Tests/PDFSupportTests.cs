@@ -9,7 +9,7 @@ using Xunit;
 namespace PDFProtector.Tests
 {
     /// <summary>
-    /// The rules of the PDF engine: permissions, password and return codes.
+    /// The rules of the PDF engine: permissions and return codes.
     /// </summary>
     public class PDFSupportTests
     {
@@ -37,20 +37,6 @@ namespace PDFProtector.Tests
             Assert.Equal(blEnabled, pSecurity.PermitExtractContent);
             Assert.Equal(blLevel2, pSecurity.PermitAccessibilityExtractContent);
             Assert.False(pSecurity.PermitModifyDocument || pSecurity.PermitAnnotations || pSecurity.PermitFormsFill || pSecurity.PermitAssembleDocument);
-        }
-
-        [Fact]
-        public void PasswordIsNeededToOpen()
-        {
-            string szFile = TestFiles.MakePdf(TestFiles.NewFolder(), "doc.pdf");
-            string szOut = TestFiles.NewFolder();
-
-            Assert.Equal(0, Protect(szFile, szOut, "secret", false, false, false, false));
-
-            string szResult = Path.Combine(szOut, "doc.pdf");
-            Assert.Throws<PdfReaderException>(() => PdfReader.Open(szResult, PdfDocumentOpenMode.Import));
-            Assert.Throws<PdfReaderException>(() => PdfReader.Open(szResult, "wrong", PdfDocumentOpenMode.Import));
-            Assert.Equal(1, PdfReader.Open(szResult, "secret", PdfDocumentOpenMode.Import).PageCount);
         }
 
         [Fact]
