@@ -27,13 +27,8 @@ namespace PDFProtector
             bool blImplementExpiry, int intYear, int intMonth, int intDay, bool blUseTimeServer, string strExpiryMessage,
             string szPassword, bool blPrintEnabled, bool blPrintHiRes, bool blCaptureEnabled, bool blCaptureAccessible, bool blHidename)
         {
-            PdfDocument pDoc = Open(szFile);
-            if (pDoc == null)
-                return 1;
-
-            try
+            return ProtectWith(szFile, szOutFolder, szPassword, (pDoc, pSecurity) =>
             {
-                PdfSecuritySettings pSecurity = Secure(pDoc, szPassword);
                 pSecurity.PermitPrint = blPrintEnabled;
                 pSecurity.PermitFullQualityPrint = blPrintHiRes;
                 pSecurity.PermitExtractContent = blCaptureEnabled;
@@ -61,13 +56,7 @@ namespace PDFProtector
                     pAction.Elements.SetString("/JS", szScript);
                     pDoc.Internals.Catalog.Elements["/OpenAction"] = pAction;
                 }
-            }
-            catch (Exception)
-            {
-                return 3;
-            }
-
-            return Save(pDoc, szFile, szOutFolder);
+            });
         }
 
         /// <summary>
@@ -75,21 +64,8 @@ namespace PDFProtector
         /// </summary>
         public static int ProtectDRM(string szFile, string szOutFolder, bool blOption, string szDocumentURL)
         {
-            PdfDocument pDoc = Open(szFile);
-            if (pDoc == null)
-                return 1;
-
-            try
-            {
-                Secure(pDoc, "");
-                pDoc.Info.Elements.SetString("/DocumentURL", szDocumentURL);
-            }
-            catch (Exception)
-            {
-                return 3;
-            }
-
-            return Save(pDoc, szFile, szOutFolder);
+            return ProtectWith(szFile, szOutFolder, "", (pDoc, pSecurity) =>
+                pDoc.Info.Elements.SetString("/DocumentURL", szDocumentURL));
         }
 
         /// <summary>
@@ -97,13 +73,8 @@ namespace PDFProtector
         /// </summary>
         public static int ProtectDomain(string szFile, string szOutFolder, bool blOption, int intDomain1, int intDomain2, int intDomain3)
         {
-            PdfDocument pDoc = Open(szFile);
-            if (pDoc == null)
-                return 1;
-
-            try
+            return ProtectWith(szFile, szOutFolder, "", (pDoc, pSecurity) =>
             {
-                Secure(pDoc, "");
                 List<string> rgDomains = new List<string>();
                 foreach (int intDomain in new int[] { intDomain1, intDomain2, intDomain3 })
                 {
@@ -111,6 +82,32 @@ namespace PDFProtector
                         rgDomains.Add(intDomain.ToString());
                 }
                 pDoc.Info.Elements.SetString("/Domains", String.Join(",", rgDomains));
+            });
+        }
+
+        //
+        //  Helpers
+        //
+
+        /// <summary>
+        /// Opens szFile (1 on failure), secures it and lets pProtect add the rest (3 on failure),
+        /// then saves it in szOutFolder (2 on failure).
+        /// </summary>
+        private static int ProtectWith(string szFile, string szOutFolder, string szPassword, Action<PdfDocument, PdfSecuritySettings> pProtect)
+        {
+            PdfDocument pDoc;
+            try
+            {
+                pDoc = PdfReader.Open(szFile, PdfDocumentOpenMode.Modify);
+            }
+            catch (Exception)
+            {
+                return 1;
+            }
+
+            try
+            {
+                pProtect(pDoc, Secure(pDoc, szPassword));
             }
             catch (Exception)
             {
@@ -118,22 +115,6 @@ namespace PDFProtector
             }
 
             return Save(pDoc, szFile, szOutFolder);
-        }
-
-        //
-        //  Helpers
-        //
-
-        private static PdfDocument Open(string szFile)
-        {
-            try
-            {
-                return PdfReader.Open(szFile, PdfDocumentOpenMode.Modify);
-            }
-            catch (Exception)
-            {
-                return null;
-            }
         }
 
         /// <summary>
