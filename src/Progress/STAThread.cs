@@ -115,16 +115,19 @@ namespace PDFProtector.Progress
         {
             // Handlers run on the calling thread, normally the worker, so a Windows Forms listener
             // must marshal back to its UI thread.
-            if (evProgressChanged != null)
-                evProgressChanged(this, new ProgressEventArgs(szMessage));
+            // The handler is read once, so an unsubscribe meanwhile cannot null it before the call.
+            ProgressEventHandler evHandler = evProgressChanged;
+            if (evHandler != null)
+                evHandler(this, new ProgressEventArgs(szMessage));
         }
 
         public void ReportProgress(string szMessage, params object[] args)
         {
             // A null or malformed format string makes String.Format throw, and the exception
             // reaches the thread that reports progress.
-            if (evProgressChanged != null)
-                evProgressChanged(this, new ProgressEventArgs(String.Format(szMessage, args)));
+            ProgressEventHandler evHandler = evProgressChanged;
+            if (evHandler != null)
+                evHandler(this, new ProgressEventArgs(String.Format(szMessage, args)));
         }
 
         public Thread Thread { get; set; }
