@@ -23,15 +23,15 @@ namespace PDFProtector.Tests
         }
 
         /// <summary>
-        /// Clicks Next and pumps messages until blDone says the wizard got there.
+        /// Clicks Next and pumps messages until pDone says the wizard got there.
         /// </summary>
-        static void Next(WizardForm pWizard, Func<bool> blDone)
+        static void Next(WizardForm pWizard, Func<bool> pDone)
         {
             Find<Button>(pWizard, "btnNext").PerformClick();
             DateTime dtEnd = DateTime.Now.AddSeconds(60);
-            while (!blDone() && DateTime.Now < dtEnd)
+            while (!pDone() && DateTime.Now < dtEnd)
                 Application.DoEvents();
-            Assert.True(blDone());
+            Assert.True(pDone());
         }
 
         /// <summary>
@@ -116,12 +116,11 @@ namespace PDFProtector.Tests
         [Fact]
         public void DrmAndDomainLockCarryTheirChoice()
         {
-            WizardData pData;
             string szDRM = RunFile(pWizard =>
             {
                 Find<RadioButton>(pWizard, "rbDRM").Checked = true;
                 Find<TextBox>(pWizard, "txtDocumentURL").Text = "http://localhost/rights";
-            }, out pData);
+            }, out _);
             PdfDocument pDoc = PdfReader.Open(szDRM, PdfDocumentOpenMode.Import);
             Assert.Equal("http://localhost/rights", pDoc.Info.Elements.GetString("/DocumentURL"));
             Assert.False(pDoc.SecuritySettings.PermitPrint || pDoc.SecuritySettings.PermitExtractContent);
@@ -131,7 +130,7 @@ namespace PDFProtector.Tests
                 Find<RadioButton>(pWizard, "rbDomain").Checked = true;
                 Find<NumericUpDown>(pWizard, "nudDomain1").Value = 5;
                 Find<NumericUpDown>(pWizard, "nudDomain3").Value = 7;
-            }, out pData);
+            }, out _);
             pDoc = PdfReader.Open(szDomain, PdfDocumentOpenMode.Import);
             Assert.Equal("5,7", pDoc.Info.Elements.GetString("/Domains"));
             Assert.False(pDoc.SecuritySettings.PermitPrint || pDoc.SecuritySettings.PermitExtractContent);
@@ -140,7 +139,6 @@ namespace PDFProtector.Tests
         [Fact]
         public void StandardWithPasswordHiResPrintAndExpiry()
         {
-            WizardData pData;
             string szFile = RunFile(pWizard =>
             {
                 Find<TextBox>(pWizard, "txtPassword").Text = "secret";
@@ -149,7 +147,7 @@ namespace PDFProtector.Tests
                 Find<CheckBox>(pWizard, "cbExpiry").Checked = true;
                 Find<DateTimePicker>(pWizard, "dtpExpiry").Value = new DateTime(2030, 1, 31);
                 Find<TextBox>(pWizard, "txtExpiryMessage").Text = "Expired";
-            }, out pData);
+            }, out _);
 
             Assert.Throws<PdfReaderException>(() => PdfReader.Open(szFile, PdfDocumentOpenMode.Import));
             Assert.Throws<PdfReaderException>(() => PdfReader.Open(szFile, "wrong", PdfDocumentOpenMode.Import));
